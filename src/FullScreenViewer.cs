@@ -71,8 +71,8 @@ namespace PictureViewer
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(292, 266);
 			this.Controls.Add(this.imageViewer);
-			this.Enabled = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.KeyPreview = true;
 			this.Name = "FullScreenViewer";
 			this.ShowInTaskbar = false;
 			this.Text = "FullScreenViewer";

@@ -9,6 +9,12 @@ namespace PictureViewer
 		private System.ComponentModel.Container components;
 		private Point origin;
 		private Image _Image;
+
+		public ImageViewer()
+		{
+			InitializeComponent();
+		}
+
 		#region Dispose
 		protected override void Dispose( bool disposing )
 		{
@@ -50,6 +56,21 @@ namespace PictureViewer
                 // Update repaints at once instead of waiting for the message queue.
                 this.Update();
 			}
+		}
+		/// <summary>
+		/// The arrows are input keys, so they reach the form's KeyDown instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			switch(keyData & Keys.KeyCode)
+			{
+				case Keys.Up:
+				case Keys.Down:
+				case Keys.Left:
+				case Keys.Right:
+					return true;
+			}
+			return base.IsInputKey(keyData);
 		}
 		#region Paint
 		private void ImageViewer_Paint(object sender, PaintEventArgs e)
