@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -76,6 +77,40 @@ namespace PictureViewer.Tests
 			Message message = Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
 			if(!control.PreProcessMessage(ref message))
 				Call(control, "WndProc", message);
+		}
+
+		/// <summary>
+		/// Runs step on the next form of the named type once it is the newest one shown, from
+		/// inside the modal loop that shows it.
+		/// </summary>
+		public static void Answer(string formType, Action<Form> step)
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Form newest = Application.OpenForms[Application.OpenForms.Count - 1];
+				if(newest.GetType().Name == formType && newest.Visible)
+				{
+					Application.Idle -= idle;
+					step(newest);
+				}
+			};
+			Application.Idle += idle;
+		}
+
+		/// <summary>
+		/// Selects one entry alone, as a click in the list does.
+		/// </summary>
+		public static void Click(ListView list, int index)
+		{
+			list.SelectedItems.Clear();
+			list.Items[index].Selected = true;
+			list.Items[index].Focused = true;
+		}
+
+		public static string[] Texts(ListView list)
+		{
+			return list.Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
 		}
 
 		public static T Get<T>(object target, string name)
