@@ -204,6 +204,7 @@ namespace PictureViewer
 			// 
 			this.deleteItem.Index = 0;
 			this.deleteItem.Text = "&Delete";
+			this.deleteItem.Click += new System.EventHandler(this.deleteItem_Click);
 			// 
 			// moveItem
 			// 
@@ -544,6 +545,11 @@ namespace PictureViewer
 		private void fileListView_DoubleClick(object sender, System.EventArgs e)
 		{
 			ToggleFullScreenViewer();
+		}
+
+		private void deleteItem_Click(object sender, System.EventArgs e)
+		{
+			OnDeleteSelected();
 		}
 
 		private void exitItem_Click(object sender, System.EventArgs e)

@@ -112,6 +112,37 @@ namespace PictureViewer.Tests
 		}
 
 		[Fact]
+		public void EditDeleteRemovesFilesKeepsFoldersAndSelectsSamePosition()
+		{
+			string folder = Ui.NewFolder();
+			Directory.CreateDirectory(Path.Combine(folder, "sub"));
+			Ui.Picture(folder, "a.png", 4, 4);
+			Ui.Picture(folder, "b.png", 4, 4);
+			Ui.Picture(folder, "c.png", 4, 4);
+			MainForm form = Ui.Open(folder);
+			ListView list = Ui.Get<ListView>(form, "fileListView");
+			MenuItem delete = Ui.Get<MenuItem>(form, "deleteItem");
+
+			Ui.Click(list, 2);
+			list.Items[0].Selected = true;
+			delete.PerformClick();
+			Assert.False(File.Exists(Path.Combine(folder, "b.png")));
+			Assert.Equal(new[] { "(sub)", "a.png", "c.png" }, Ui.Texts(list));
+
+			Ui.Click(list, 1);
+			delete.PerformClick();
+			Assert.Equal(new[] { "(sub)", "c.png" }, Ui.Texts(list));
+			Assert.True(list.Items[1].Selected);
+
+			Ui.Click(list, 1);
+			delete.PerformClick();
+			Assert.Equal(new[] { "(sub)" }, Ui.Texts(list));
+			Assert.True(list.Items[0].Selected);
+			Assert.True(Directory.Exists(Path.Combine(folder, "sub")));
+			form.Close();
+		}
+
+		[Fact]
 		public void WatcherAppendsRemovesAndRenamesInPlace()
 		{
 			string folder = Ui.NewFolder();
