@@ -305,12 +305,19 @@ namespace PictureViewer
 		}
 
 		/// <summary>
-		/// The path must exist, because Directory.GetDirectories throws otherwise. Folders come
-		/// first in parentheses, then files, each sorted. Tag always holds the full path.
+		/// A path that does not exist is named in the status bar and the list stays as it was.
+		/// Folders come first in parentheses, then files, each sorted. Tag always holds the full
+		/// path.
 		/// </summary>
 		private void OnNewFolder(bool selectSomething)
 		{
 			string path = folderCombo.Text;
+
+			if(!System.IO.Directory.Exists(path))
+			{
+				statusBar.Text = string.Format("Folder not found: {0}", path);
+				return;
+			}
 
 			fileListView.Items.Clear();
 
@@ -376,15 +383,19 @@ namespace PictureViewer
 
 				try
 				{
-					System.IO.Stream s = System.IO.File.OpenRead (fileName);
-					sourceImage = System.Drawing.Image.FromStream (s);
-					s.Close ();
+					System.Drawing.Image oldImage = sourceImage;
+					using(System.IO.Stream s = System.IO.File.OpenRead (fileName))
+						sourceImage = System.Drawing.Image.FromStream (s);
+					if(oldImage != null)
+						oldImage.Dispose ();
 
 					// While full screen, the image goes only to that view and the preview pane is
 					// emptied.
 					if(fullView != null)
 					{
 						fullView.Image = sourceImage;
+						if(pictureBox.Image != null)
+							pictureBox.Image.Dispose ();
 						pictureBox.Image = null;
 						return;
 					}
@@ -410,6 +421,7 @@ namespace PictureViewer
 						Graphics newBitmapGraph = Graphics.FromImage (newBitmap);
 
 						newBitmapGraph.DrawImage(sourceImage, 0,0,displayWidth,displayHeight);
+						newBitmapGraph.Dispose ();
 
 						pictureBox.Image = newBitmap;
 
@@ -696,7 +708,7 @@ namespace PictureViewer
 		/// </summary>
 		private void folderWatcher_Created(object sender, System.IO.FileSystemEventArgs e)
 		{
-			ListViewItem item = new ListViewItem(System.IO.Path.GetFileName(e.FullPath));
+			ListViewItem item = new ListViewItem(System.IO.Directory.Exists(e.FullPath) ? "(" + System.IO.Path.GetFileName(e.FullPath) + ")" : System.IO.Path.GetFileName(e.FullPath));
 				item.Tag = e.FullPath;
 			fileListView.Items.Add(item);
 		}

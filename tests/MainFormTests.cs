@@ -51,6 +51,12 @@ namespace PictureViewer.Tests
 			Ui.Press(list, Keys.Back);
 			Assert.Equal(folder, folderBox.Text);
 			Assert.Equal(new[] { "(inner)" }, Ui.Texts(list));
+
+			folderBox.Focus();
+			folderBox.Text = Path.Combine(folder, "missing");
+			Ui.Press(folderBox, Keys.Return);
+			Assert.Equal("Folder not found: " + folderBox.Text, Ui.Get<StatusBar>(form, "statusBar").Text);
+			Assert.Equal(new[] { "(inner)" }, Ui.Texts(list));
 			form.Close();
 		}
 
@@ -60,6 +66,7 @@ namespace PictureViewer.Tests
 			string folder = Ui.NewFolder();
 			Directory.CreateDirectory(Path.Combine(folder, "sub"));
 			Ui.Picture(folder, "a.png", 300, 100);
+			Ui.Picture(folder, "b.png", 100, 100);
 			string text = Path.Combine(folder, "c.txt");
 			File.WriteAllText(text, "no picture");
 			MainForm form = Ui.Open(folder);
@@ -72,9 +79,17 @@ namespace PictureViewer.Tests
 			Assert.Equal(preview.Width, shown.Width);
 			Assert.Equal(preview.Width / 3, shown.Height);
 
+			// The next picture releases the one before.
+			System.Drawing.Image source = Ui.Get<System.Drawing.Image>(form, "sourceImage");
 			Ui.Click(list, 2);
+			Assert.True(Ui.Pump(() => preview.Image != shown));
+			Assert.Throws<ArgumentException>(() => source.Width);
+			shown = preview.Image;
+
+			Ui.Click(list, 3);
 			Assert.True(Ui.Pump(() => Ui.Get<StatusBar>(form, "statusBar").Text.StartsWith("Error loading " + text + ": ")));
 			Assert.Same(shown, preview.Image);
+			File.WriteAllText(text, "no picture either");
 
 			Ui.Click(list, 0);
 			Assert.True(Ui.Pump(() => preview.Image == null));
