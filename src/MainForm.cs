@@ -480,6 +480,8 @@ namespace PictureViewer
 
 				if(sourceImage != null)
 				{
+					if(fullView != null)
+						fullView.Image = null;
 					sourceImage.Dispose ();
 					sourceImage = null;
 				}
@@ -513,7 +515,8 @@ namespace PictureViewer
 				{
 					fileListView.Items.Remove(item);
 				}
-				fileListView.Focus();
+				if(fullView == null)
+					fileListView.Focus();
 				// Reselects the same position, clamped to the end. Example: deleting index 4 of 5
 				// selects index 3.
 				if(fileListView.Items.Count > 0)

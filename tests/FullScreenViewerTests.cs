@@ -41,6 +41,23 @@ namespace PictureViewer.Tests
 			Ui.Press(viewer, Keys.Escape);
 			Assert.Null(form.fullView);
 			Assert.NotNull(Ui.Get<PictureBox>(form, "pictureBox").Image);
+
+			// Delete in the view keeps the keys there; the last file gone leaves it black.
+			Ui.Press(list, Keys.Return);
+			viewer = Ui.Get<ImageViewer>(form.fullView, "imageViewer");
+			Assert.True(viewer.Focus());
+			Ui.Press(viewer, Keys.Delete);
+			Assert.True(Ui.Pump(() => viewer.Image != null && viewer.Image.Size == new Size(30, 60)));
+			Ui.Press(viewer, Keys.Delete);
+			Assert.Empty(list.Items);
+			Assert.True(viewer.Focused);
+			using(Bitmap shown = new Bitmap(viewer.Width, viewer.Height))
+			{
+				viewer.DrawToBitmap(shown, new Rectangle(0, 0, viewer.Width, viewer.Height));
+				Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(viewer.Width / 2, viewer.Height / 2).ToArgb());
+			}
+			Ui.Press(viewer, Keys.Escape);
+			Assert.Null(form.fullView);
 			form.Close();
 		}
 	}
