@@ -612,14 +612,14 @@ namespace PictureViewer
 		{
 			if(fileListView.SelectedIndices.Count > 0)
 			{
-				int nextIndex = fileListView.SelectedIndices[0] - 1;
+				int prevIndex = fileListView.SelectedIndices[0] - 1;
 
-				if(nextIndex >= 0)
+				if(prevIndex >= 0)
 				{
 					foreach(ListViewItem item in fileListView.SelectedItems)
 						item.Selected = false;
-					fileListView.Items[nextIndex].Selected = true;
-					fileListView.Items[nextIndex].Focused = true;
+					fileListView.Items[prevIndex].Selected = true;
+					fileListView.Items[prevIndex].Focused = true;
 					OnSelectChanged();
 				}
 			}
