@@ -80,7 +80,7 @@ namespace PictureViewer
 			this.cancelButton.Name = "cancelButton";
 			this.cancelButton.TabIndex = 3;
 			this.cancelButton.Text = "Cancel";
-			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click_1);
+			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
 			// 
 			// MoveForm
 			// 
@@ -122,7 +122,7 @@ namespace PictureViewer
 			this.Close ();
 		}
 
-		private void cancelButton_Click_1(object sender, System.EventArgs e)
+		private void cancelButton_Click(object sender, System.EventArgs e)
 		{
 			this.DialogResult = DialogResult.Cancel;
 			this.Close ();
