@@ -389,22 +389,20 @@ namespace PictureViewer
 					if(oldImage != null)
 						oldImage.Dispose ();
 
+					// Disposes the previous scaled bitmap before it is replaced.
+					if(pictureBox.Image != null)
+						pictureBox.Image.Dispose ();
+
 					// While full screen, the image goes only to that view and the preview pane is
 					// emptied.
 					if(fullView != null)
 					{
 						fullView.Image = sourceImage;
-						if(pictureBox.Image != null)
-							pictureBox.Image.Dispose ();
 						pictureBox.Image = null;
 						return;
 					}
 					else
 					{
-						// Disposes the previous scaled bitmap before it is replaced.
-						if(pictureBox.Image != null)
-							pictureBox.Image.Dispose ();
-
 						//maintain ratio
 						displayWidth = pictureBox.Width;
 						displayHeight = pictureBox.Width*sourceImage.Height / sourceImage.Width;
